@@ -112,8 +112,8 @@ public class GamePanel : Panel {
             // race; on a 1920-high screen only y below 1536 counts.
             if (Input.GetTouch(0).position.y< Screen.height*0.8f)
             {
-                // When t is false every qualifying touch calls BackMap and queues another delayed
-                // enable of the look button, so this can run on many frames.
+                // When t is false the map view is open: the touch closes it, sets t true again and
+                // goes on to start the race; the look button is enabled again 2 s later.
                 if (!t)
                 {
                     g.BackMap();
@@ -164,6 +164,13 @@ public class GamePanel : Panel {
         
         AudioManager.PlaySound("click", false, true);
 
+    }
+
+    // 查看地图: the next touch back from the map calls BackMap.
+    public void ButtonLook_Click() {
+        t = false;
+        look.GetComponent<Button>().enabled = false;
+        lookback.SetActive(true);
     }
 
     // 返回商店界面

@@ -1,0 +1,3 @@
+public class FailPanel : Panel {
+	public int failNums;
+}

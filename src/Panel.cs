@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Panel : MonoBehaviour {
+	public virtual void Show() {
+		gameObject.SetActive(true);
+	}
+
+	public virtual void Hide() {
+		gameObject.SetActive(false);
+	}
+}
