@@ -12,7 +12,11 @@ public static class Program {
 		Build();
 		Console.WriteLine("commands: click PATH, down PATH, up PATH, touch Y, wait S, show");
 		for (string line; (line = Console.ReadLine()) != null;) {
-			Do(line);
+			try {
+				Do(line);
+			} catch (FormatException) {
+				Console.WriteLine("not a number: " + line);
+			}
 		}
 	}
 
@@ -30,6 +34,7 @@ public static class Program {
 				break;
 			case "wait": PlayerLoop.Run(float.Parse(arg)); break;
 			case "show": Show(GameObject.Find("Canvas").transform, ""); break;
+			case "": break;
 			default: Console.WriteLine("unknown command: " + line); break;
 		}
 	}

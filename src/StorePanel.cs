@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,9 +21,7 @@ public class StorePanel : Panel {
 
 	// 返回
 	public void ButtonBack_Click() {
-		// HomePanel froze both time scales when it opened the store.
-		Time.timeScale = 1;
-		DOTween.timeScale = 1;
+		// HideAllPanel gives back the time that HomePanel froze when it opened the store.
 		UI.HideAllPanel();
 		if (stageId == 0) {
 			UI.homePanel.Show();

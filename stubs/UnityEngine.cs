@@ -11,7 +11,6 @@ using System.Text.Json;
 namespace UnityEngine;
 
 public class Object {
-	const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 	public virtual string name { get; set; }
 	public static implicit operator bool(Object o) => (object)o != null;
 
@@ -21,7 +20,7 @@ public class Object {
 		Clone(original as GameObject ?? (original as Component).gameObject, parent, map);
 		foreach (Component c in map.Values.OfType<Component>())
 			for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(All | BindingFlags.DeclaredOnly)) {
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object v = f.GetValue(c);
 					if (v is Object[] a) {
 						a = (Object[])a.Clone();
@@ -47,9 +46,6 @@ public class Object {
 		}
 		foreach (Transform t in g.transform.children) Clone(t.gameObject, n.transform, map);
 	}
-
-	internal static void Call(object target, string method) =>
-		target.GetType().GetMethod(method, All)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
 }
 
 public class GameObject : Object {
@@ -151,15 +147,18 @@ public static class PlayerLoop {
 		Time.deltaTime = frameTime * Time.timeScale;
 		var all = new List<MonoBehaviour>();
 		foreach (Transform r in roots.ToArray()) Component.Collect(r.gameObject, false, all);
-		foreach (MonoBehaviour b in all) if (awoken.Add(b)) Object.Call(b, "Awake");
-		foreach (MonoBehaviour b in all) if (b.isActiveAndEnabled && started.Add(b)) Object.Call(b, "Start");
-		foreach (MonoBehaviour b in all) if (b.isActiveAndEnabled) Object.Call(b, "Update");
+		foreach (MonoBehaviour b in all) if (awoken.Add(b)) Call(b, "Awake");
+		foreach (MonoBehaviour b in all) if (b.isActiveAndEnabled && started.Add(b)) Call(b, "Start");
+		foreach (MonoBehaviour b in all) if (b.isActiveAndEnabled) Call(b, "Update");
 		foreach (IEnumerator e in coroutines.ToArray()) {
 			if (e.Current is WaitForSeconds w && (w.seconds -= Time.deltaTime) > 0.0001f) continue;
 			if (!e.MoveNext()) coroutines.Remove(e);
 		}
 		DG.Tweening.DOTween.Step(Time.deltaTime);
 	}
+
+	static void Call(MonoBehaviour b, string method) =>
+		b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
 
 	public static void Run(float seconds) {
 		for (int i = (int)Math.Round(seconds / frameTime); i > 0; i--) Frame();

@@ -53,12 +53,12 @@ public class GameTests {
 		Assert.Equal("CalssifyPanel", Panels());
 	}
 
-	// Stage 9 opens as stage 8 has a star; stage 11 stays locked as stage 10 has none.
+	// Stages 9 and 10 open as stages 8 and 9 have stars; stage 11 stays locked as stage 10 has none.
 	[Fact]
 	public void StageListShowsGenreStagesStarsAndLocks() {
 		Start("{\"stars\":[1,1,1,1,1,1,1,2,3]}", H + "ButtonStart", "CalssifyPanel/ButtonType2");
 		StageCell[] c = UI.stagePanel.page.cells;
-		Assert.Equal("9 1 3 False 11 3 0 True", Seen(c[0].StageId, c[0].textId.text, c[0].Star, c[0].IsLocked, c[2].StageId, c[2].textId.text, c[2].Star, c[2].IsLocked));
+		Assert.Equal("9 1 3 False False True", Seen(c[0].StageId, c[0].textId.text, c[0].Star, c[0].IsLocked, c[1].IsLocked, c[2].IsLocked));
 		Assert.Equal("3 12", Seen(Text("StagePanel/star"), Text("StagePanel/textStar")));
 		Do("StagePanel/ButtonBack");
 		Assert.Equal("CalssifyPanel", Panels());
@@ -123,6 +123,8 @@ public class GameTests {
 		Assert.Equal("0.00", Text(Timer));
 		Do(U + "ButtonStore");
 		Assert.Equal("StorePanel 7", Seen(Panels(), Text("StorePanel/totalCoins")));
+		Do("StorePanel/ButtonBack", "wait 1.1");
+		Assert.True(Shown(U + "ImageTimer"));
 	}
 
 	[Fact]
@@ -162,6 +164,7 @@ public class GameTests {
 	public void MessageAdGivesCoinsAndTopUpMessageOpensStoreTopUp() {
 		Start("{\"coins\":5}");
 		UI.messagePanel.Show("金币不足，可通过完成关卡获取");
+		Assert.True(Shown("MessagePanel/adlock"));
 		Do("MessagePanel/ButtonAd");
 		Game.LoadUserData();
 		Assert.Equal("35 35 35", Seen(Text(H + "totalCoins"), UI.storePanel.totalCoins.text, Game.userData.coins));
