@@ -17,15 +17,20 @@ public class TableManager {
 		return text.Trim().Split('\n').Skip(1).Select(l => l.Trim().Split('\t')).ToArray();
 	}
 
+	// Each table is read once, on first use.
 	public static class StageTable {
+		static StageRow[] rows = Read("Stage").Select(c => new StageRow { Id = int.Parse(c[0]), Genre = int.Parse(c[1]) }).ToArray();
+
 		public static StageRow[] GetRows() {
-			return Read("Stage").Select(c => new StageRow { Id = int.Parse(c[0]), Genre = int.Parse(c[1]) }).ToArray();
+			return rows;
 		}
 	}
 
 	public static class StoreTable {
+		static StoreRow[] rows = Read("Store").Select(c => new StoreRow { Id = int.Parse(c[0]), Name = c[1] }).ToArray();
+
 		public static StoreRow GetRow(int id) {
-			return Read("Store").Select(c => new StoreRow { Id = int.Parse(c[0]), Name = c[1] }).First(r => r.Id == id);
+			return rows.First(r => r.Id == id);
 		}
 	}
 }
