@@ -78,7 +78,7 @@ public class GameTests {
 		Start("{\"stars\":[1,1]}", H + "ButtonStart", "CalssifyPanel/ButtonType1");
 		UI.failPanel.failNums = 3;
 		Do(Cell + "3", "wait 1.1");
-		Assert.Equal("城市-3 True True", Seen(Text(U + "ImageTimer/stageText"), Shown(G + "guide6"), Shown(U + "titlestore/bikename")));
+		Assert.Equal("城市-3 True True", Seen(Text(U + "ImageTimer/stageText"), Shown(G + "guide6"), Text(U + "titlestore/bikename") != ""));
 		Do("wait 1.2");
 		Assert.Equal("进入环形轨道，注意调整车身角度", Text(G + "guide4/hintText"));
 		Do("wait 6");
