@@ -77,6 +77,12 @@ public class StagePanel : Panel {
 		UserData userData = Game.userData;
 		StageCell[] cells = page.cells;
 		int k = 0;
+		// Pages cloned for an earlier genre are removed.
+		for (int i = contentTFM.childCount - 1; i > 0; i--) {
+			GameObject old = contentTFM.GetChild(i).gameObject;
+			old.transform.SetParent(null);
+			Destroy(old);
+		}
 
 		// Only stages of the selected genre are placed, numbered 1 upward from the start of each
 		// page.
@@ -103,6 +109,7 @@ public class StagePanel : Panel {
 		// Cells left unused on the last page are hidden.
 		for (int i = k, imax = cells.Length; i < imax; i++) {
 			cells[i].gameObject.SetActive(false);
+			cells[i].StageId = 0;
 		}
 
 		ScrollView scroll = GetComponentInChildren<ScrollView>(true);

@@ -13,6 +13,7 @@ namespace UnityEngine;
 public class Object {
 	public virtual string name { get; set; }
 	public static implicit operator bool(Object o) => (object)o != null;
+	public static void Destroy(Object o) => PlayerLoop.roots.Remove(((GameObject)o).transform);
 
 	// Clones the original's GameObject tree; references inside the clone point at the clone.
 	public static T Instantiate<T>(T original, Transform parent) where T : Object {

@@ -54,14 +54,19 @@ public class GameTests {
 	}
 
 	// Stages 9 and 10 open as stages 8 and 9 have stars; stage 11 stays locked as stage 10 has none.
+	// Genre 3's stages 25 and 26 fill a second page.
 	[Fact]
 	public void StageListShowsGenreStagesStarsAndLocks() {
-		Start("{\"stars\":[1,1,1,1,1,1,1,2,3]}", H + "ButtonStart", "CalssifyPanel/ButtonType2");
+		Start("{\"stars\":[1,1,1,1,1,1,1,2,3,0,0,0,0,0,0,0,1,1,1,1,1,1,1,1,1,1]}", H + "ButtonStart", "CalssifyPanel/ButtonType2");
 		StageCell[] c = UI.stagePanel.page.cells;
 		Assert.Equal("9 1 3 False False True", Seen(c[0].StageId, c[0].textId.text, c[0].Star, c[0].IsLocked, c[1].IsLocked, c[2].IsLocked));
-		Assert.Equal("3 12", Seen(Text("StagePanel/star"), Text("StagePanel/textStar")));
+		Assert.Equal("3 22", Seen(Text("StagePanel/star"), Text("StagePanel/textStar")));
 		Do("StagePanel/ButtonBack");
 		Assert.Equal("CalssifyPanel", Panels());
+		Do("CalssifyPanel/ButtonType3");
+		string genre3 = Text("StagePanel/star");
+		Do("StagePanel/ButtonBack", "CalssifyPanel/ButtonType1");
+		Assert.Equal("10 9", Seen(genre3, Text("StagePanel/star")));
 	}
 
 	[Fact]
