@@ -40,6 +40,6 @@ public class Game {
 	// Ends the map view that the HUD's look button opened.
 	public void BackMap() {
 		UI.gamePanel.lookback.SetActive(false);
-		UI.gamePanel.t = true;
+		UI.gamePanel.isMapClosed = true;
 	}
 }

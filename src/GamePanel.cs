@@ -60,7 +60,7 @@ public class GamePanel : Panel {
     }
 
     OpeningAni oa;
-    public bool t;
+    public bool isMapClosed;
 
     public void Init() {
         isInit = true;
@@ -112,9 +112,9 @@ public class GamePanel : Panel {
             // race; on a 1920-high screen only y below 1536 counts.
             if (Input.GetTouch(0).position.y< Screen.height*0.8f)
             {
-                // When t is false the map view is open: the touch closes it, sets t true again and
+                // While the map view is open the touch closes it, sets isMapClosed again and
                 // goes on to start the race; the look button is enabled again 2 s later.
-                if (!t)
+                if (!isMapClosed)
                 {
                     g.BackMap();
                     DOVirtual.DelayedCall(2, () =>
@@ -123,7 +123,7 @@ public class GamePanel : Panel {
                     });
                 }
 
-                if (t)
+                if (isMapClosed)
                 {
                     look.SetActive(false);
                     lookback.SetActive(false);
@@ -168,7 +168,7 @@ public class GamePanel : Panel {
 
     // 查看地图: the next touch back from the map calls BackMap.
     public void ButtonLook_Click() {
-        t = false;
+        isMapClosed = false;
         look.GetComponent<Button>().enabled = false;
         lookback.SetActive(true);
     }
@@ -209,11 +209,11 @@ public class GamePanel : Panel {
 
         textTimer.text = "0.00";
         // Stages are numbered 1 to 8 within a group: stage 16 shows 8, stage 17 shows 1.
-        int t = Game.userData.stageId % 8;
+        int stageNum = Game.userData.stageId % 8;
         if (Game.userData.stageId % 8 == 0) {
-            t = 8;
+            stageNum = 8;
         }
-        transform.Find("Content/ImageTimer/stageText").GetComponent<Text>().text = UI.calssifyPanel.typeText + "-" + t;
+        transform.Find("Content/ImageTimer/stageText").GetComponent<Text>().text = UI.calssifyPanel.typeText + "-" + stageNum;
         transform.GetChild(0).gameObject.SetActive(true);
     }
 
@@ -262,7 +262,7 @@ public class GamePanel : Panel {
 
 
 
-        t = true;
+        isMapClosed = true;
 
         textTimer.text = "0.00";
         // Cleared so controls stay inactive until Init is called again for the new race.
