@@ -91,17 +91,16 @@ public class StagePanel : Panel {
 				// When the current page is full, a new page is cloned under the content and
 				// filling resumes at its first cell.
 				if (k == cells.Length) {
-					StagePage sp = MonoBehaviour.Instantiate(page, contentTFM) as StagePage;
+					StagePage sp = MonoBehaviour.Instantiate(page, contentTFM);
 					sp.transform.localScale = Vector3.one;
 					cells = sp.cells;
 					k = 0;
 				}
 				StageRow row = rows[i];
 				StageCell cell = cells[k];
-				int star = userData.StageStar(row.Id);
 				cell.StageId = row.Id;
 				cell.StageText = 1 + k;
-				cell.Star = star;
+				cell.Star = userData.StageStar(row.Id);
 				cell.IsLocked = userData.IsStageLocked(row.Id);
 				k++;
 			}
