@@ -248,8 +248,7 @@ public class GamePanel : Panel {
         {
             transform.Find("Content/titlestore").gameObject.SetActive(true);
             transform.Find("Content/titlestore/bikeimage").GetComponent<Image>().sprite = Resources.Load("Icon/bike" + bike, typeof(Sprite)) as Sprite;
-            StoreRow store= TableManager.StoreTable.GetRow(bike);
-            transform.Find("Content/titlestore/bikename").GetComponent<Text>().text = store.Name;
+            transform.Find("Content/titlestore/bikename").GetComponent<Text>().text = TableManager.StoreTable.GetRow(bike).Name;
             DOVirtual.DelayedCall(8, () =>
             {
                 transform.Find("Content/titlestore").gameObject.SetActive(false);
